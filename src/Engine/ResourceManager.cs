@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Smashed_RAT.Engine
+{
+    // A resource manager to help load fonts and textures
+    public static class ResourceManager
+    {
+        private static ContentManager content;
+
+        //Spriteinfo
+        private static Dictionary<string, SpriteFont> fonts = new Dictionary<string, SpriteFont>();
+
+        //Textures 
+        private static Dictionary<string, Texture2D> textures = new Dictionary<string, Texture2D>();
+
+        //Initalizes the resource manager with the right content.
+        public static void SetContent(ContentManager contentManager)
+        {
+            content = contentManager;
+        }
+
+        /// <summary>
+        /// Failed loads are swallowed and nothing is cached. A missing font is therefore retried on
+        /// every later request.
+        /// </summary>
+        public static void LoadFont(string fileName)
+        {
+            //Check if it exists
+            if (fonts.ContainsKey(fileName))
+                return;
+
+            try
+            {
+                // SetContent must have run first. Fonts are looked up under a Fonts folder and
+                // cached by the bare name.
+                fonts.Add(fileName, content.Load<SpriteFont>("Fonts\\" + fileName));
+            }
+            catch (Exception)
+            {
+                return;
+            }
+        }
+
+        public static SpriteFont GetFont(string fileKey)
+        {
+            if (fonts.ContainsKey(fileKey))
+                return fonts[fileKey];
+            else
+            {
+                LoadFont(fileKey);
+                try
+                {
+                    // Reached when LoadFont failed. The missing key throws, and that is turned
+                    // into null, so callers get null rather than an exception.
+                    return fonts[fileKey];
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
+        }
+
+        public static void LoadTexture(string fileName)
+        {
+            //Check if it exists
+            if (textures.ContainsKey(fileName))
+                return;
+
+            try
+            {
+                // Textures are looked up under a Textures folder, and a repeat name is skipped by
+                // the check above.
+                textures.Add(fileName, content.Load<Texture2D>("Textures\\" + fileName));
+            }
+            catch (Exception)
+            {
+                return;
+            }
+        }
+
+        public static Texture2D GetTexture(string fileKey)
+        {
+            if (textures.ContainsKey(fileKey))
+                return textures[fileKey];
+            else
+            {
+                LoadTexture(fileKey);
+                try
+                {
+                    // As with fonts, a texture that failed to load comes back as null and is
+                    // retried on the next call.
+                    return textures[fileKey];
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
+        }
+    }
+}
