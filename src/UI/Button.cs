@@ -39,8 +39,8 @@ namespace Smashed_RAT.UI
             base.Draw(spriteBatch);
 
             // The font key is the point size as a string, for example 12 gives Fonts\12. The text
-            // is drawn at the top-left corner in the same colour as the rectangle.
-            spriteBatch.DrawString(Engine.ResourceManager.GetFont(fontPoint + ""), text, new Vector2(rect.X,rect.Y), color);
+            // is drawn at the top-left corner in white, over the rectangle's colour.
+            spriteBatch.DrawString(Engine.ResourceManager.GetFont(fontPoint + ""), text, new Vector2(rect.X,rect.Y), Color.White);
 
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Smashed_RAT.Engine;
+using Smashed_RAT.UI;
 using Xunit;
 using Xunit.Abstractions;
 
@@ -22,8 +23,9 @@ namespace Smashed_RAT.Tests
     }
 
     // The drawing tests share the process's first Game1, as ResourceManager's cache is static and a later
-    // game would draw with this one's textures; their collection runs first (CollectionsByName).
-    public class DrawnGame : IDisposable
+    // game would draw with this one's textures; their collection runs first (CollectionsByName). No game
+    // is disposed: the next game's run loop would delete its GL context after its display is gone, and crash.
+    public class DrawnGame
     {
         public readonly Game1 Game = new Game1();
 
@@ -34,6 +36,19 @@ namespace Smashed_RAT.Tests
 
         public GraphicsDevice Device => Game.GraphicsDevice;
 
+        // Draws on a back buffer cleared to black, as a game's Draw would, and gives its pixels.
+        public Color[,] Draw(Action<SpriteBatch> draw, Matrix? transform = null)
+        {
+            Device.Clear(Color.Black);
+            using (SpriteBatch spriteBatch = new SpriteBatch(Device))
+            {
+                spriteBatch.Begin(transformMatrix: transform);
+                draw(spriteBatch);
+                spriteBatch.End();
+            }
+            return BackBuffer();
+        }
+
         public Color[,] BackBuffer()
         {
             int width = Device.PresentationParameters.BackBufferWidth;
@@ -43,11 +58,6 @@ namespace Smashed_RAT.Tests
             for (int i = 0; i < data.Length; i++)
                 pixels[i % width, i / width] = data[i];
             return pixels;
-        }
-
-        public void Dispose()
-        {
-            Game.Dispose();
         }
     }
 
@@ -85,6 +95,70 @@ namespace Smashed_RAT.Tests
             // The player stands on the map's top-left corner: tiles below and right, the edge above and left.
             Assert.Contains(screen[x + 100, y + 100], tiles.Select(ColourOf));
             Assert.Equal(Color.CornflowerBlue, screen[x - 100, y - 100]);
+        }
+
+        [Fact]
+        public void MapDrawsEveryGeneratedTileAtFiftyPixelSteps()
+        {
+            // A 10x10 texture of its own colour for each tile value; at half scale tile (i, j) starts at (25i, 25j).
+            Color[] colours = Enumerable.Range(0, 9).Select(value => new Color(value * 30, 255, 0)).ToArray();
+            Map map = new Map();
+            Camera cam = null;
+            map.Init(ref cam, drawn.Device);
+            map.SetTileData(colours.Select(colour =>
+            {
+                Texture2D texture = new Texture2D(drawn.Device, 10, 10);
+                texture.SetData(Enumerable.Repeat(colour, 100).ToArray());
+                return texture;
+            }).ToArray());
+
+            Color[,] screen = drawn.Draw(spriteBatch => map.Draw(spriteBatch, new GameTime()), Matrix.CreateScale(0.5f));
+            int columns = drawn.Device.Viewport.Width / 50 + 2, rows = drawn.Device.Viewport.Height / 50 + 2;
+            int[] values = (from i in Enumerable.Range(0, columns)
+                            from j in Enumerable.Range(0, rows)
+                            select Array.IndexOf(colours, screen[25 * i + 2, 25 * j + 2])).ToArray();
+
+            Assert.All(values, value => Assert.InRange(value, 0, 8));
+            Assert.Contains(values, value => value >= 7);
+            Assert.Equal(Color.Black, screen[25 * columns + 2, 2]);
+            Assert.Equal(Color.Black, screen[2, 25 * rows + 2]);
+        }
+
+        [Fact]
+        public void ResourceManagerKeepsEachLoadAndGivesNullForAMissingName()
+        {
+            Texture2D texture = ResourceManager.GetTexture("basicPixel");
+            SpriteFont font = ResourceManager.GetFont("12");
+
+            Assert.Equal(1, texture.Width);
+            Assert.NotNull(font);
+            Assert.Same(texture, ResourceManager.GetTexture("basicPixel"));
+            Assert.Same(font, ResourceManager.GetFont("12"));
+            Assert.Null(ResourceManager.GetTexture("Missing"));
+            Assert.Null(ResourceManager.GetFont("Missing"));
+        }
+
+        [Fact]
+        public void BackgroundRectFillsItsRectangleAndButtonWritesItsTextOnIt()
+        {
+            Rectangle rect = new Rectangle(100, 50, 120, 40);
+            Color[,] screen = drawn.Draw(spriteBatch => new BackgroundRect(rect, Color.Red).Draw(spriteBatch));
+            Assert.Equal(0, Count(screen, (x, y, pixel) => pixel != (rect.Contains(x, y) ? Color.Red : Color.Black)));
+
+            screen = drawn.Draw(spriteBatch => new Button("Play", 12, rect, Color.Red).Draw(spriteBatch));
+            Assert.Equal(Color.Red, screen[rect.Right - 1, rect.Bottom - 1]);
+            Assert.InRange(Count(screen, (x, y, pixel) => rect.Contains(x, y) && pixel == Color.White), 1, rect.Width * rect.Height / 2);
+            Assert.Equal(0, Count(screen, (x, y, pixel) => !rect.Contains(x, y) && pixel != Color.Black));
+        }
+
+        private static int Count(Color[,] screen, Func<int, int, Color, bool> match)
+        {
+            int count = 0;
+            for (int x = 0; x < screen.GetLength(0); x++)
+                for (int y = 0; y < screen.GetLength(1); y++)
+                    if (match(x, y, screen[x, y]))
+                        count++;
+            return count;
         }
     }
 }
