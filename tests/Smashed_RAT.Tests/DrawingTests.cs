@@ -100,28 +100,23 @@ namespace Smashed_RAT.Tests
         [Fact]
         public void MapDrawsEveryGeneratedTileAtFiftyPixelSteps()
         {
-            // A 10x10 texture of its own colour for each tile value; at half scale tile (i, j) starts at (25i, 25j).
-            Color[] colours = Enumerable.Range(0, 9).Select(value => new Color(value * 30, 255, 0)).ToArray();
+            Color[] colours = tiles.Select(ColourOf).ToArray();
             Map map = new Map();
             Camera cam = null;
             map.Init(ref cam, drawn.Device);
-            map.SetTileData(colours.Select(colour =>
-            {
-                Texture2D texture = new Texture2D(drawn.Device, 10, 10);
-                texture.SetData(Enumerable.Repeat(colour, 100).ToArray());
-                return texture;
-            }).ToArray());
+            map.SetTileData(tiles.Select(ResourceManager.GetTexture).ToArray());
 
+            // At half scale the whole grid fits on the screen, tile (i, j) covering 25 pixels from (25i, 25j).
             Color[,] screen = drawn.Draw(spriteBatch => map.Draw(spriteBatch, new GameTime()), Matrix.CreateScale(0.5f));
             int columns = drawn.Device.Viewport.Width / 50 + 2, rows = drawn.Device.Viewport.Height / 50 + 2;
             int[] values = (from i in Enumerable.Range(0, columns)
                             from j in Enumerable.Range(0, rows)
-                            select Array.IndexOf(colours, screen[25 * i + 2, 25 * j + 2])).ToArray();
+                            select Array.IndexOf(colours, screen[25 * i + 12, 25 * j + 12])).ToArray();
 
             Assert.All(values, value => Assert.InRange(value, 0, 8));
             Assert.Contains(values, value => value >= 7);
-            Assert.Equal(Color.Black, screen[25 * columns + 2, 2]);
-            Assert.Equal(Color.Black, screen[2, 25 * rows + 2]);
+            Assert.Equal(Color.Black, screen[25 * columns, 12]);
+            Assert.Equal(Color.Black, screen[12, 25 * rows]);
         }
 
         [Fact]
