@@ -90,15 +90,15 @@ namespace Smashed_RAT.Engine
         //Updates the camera if the player has zoomed in. This may be removed later depending on if its used in the final version.
         public void Update()
         {
-            // Each wheel step changes the zoom by 10. From 1, rolling down gives 11, and rolling
-            // up gives -9, which the setter raises to 0.1.
+            // Each wheel step changes the zoom by 0.1. From 1, rolling down gives 1.1, and rolling
+            // up gives 0.9, down to the setter's floor of 0.1.
             if (Mouse.GetState().ScrollWheelValue != mouseWheelLast) //If the value has changed
             {
                 //Going in to a 'zoom' sorta like in dark souls when when you use the bow
                 if (Mouse.GetState().ScrollWheelValue < mouseWheelLast)
-                    Zoom += 10;
+                    Zoom += 0.1f;
                 else
-                    Zoom -= 10;
+                    Zoom -= 0.1f;
 
                 // Stored after every change so that only the next difference counts, not the
                 // running total.

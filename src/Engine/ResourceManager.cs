@@ -23,8 +23,8 @@ namespace Smashed_RAT.Engine
         }
 
         /// <summary>
-        /// Failed loads are swallowed and nothing is cached. A missing font is therefore retried on
-        /// every later request.
+        /// A failed load is thrown on to the caller with its cause, and nothing is cached. A missing
+        /// font is therefore retried on every later request.
         /// </summary>
         public static void LoadFont(string fileName)
         {
@@ -40,7 +40,7 @@ namespace Smashed_RAT.Engine
             }
             catch (Exception)
             {
-                return;
+                throw;
             }
         }
 
@@ -53,8 +53,7 @@ namespace Smashed_RAT.Engine
                 LoadFont(fileKey);
                 try
                 {
-                    // Reached when LoadFont failed. The missing key throws, and that is turned
-                    // into null, so callers get null rather than an exception.
+                    // LoadFont has thrown if the load failed, so the key is here.
                     return fonts[fileKey];
                 }
                 catch (Exception)
@@ -78,7 +77,7 @@ namespace Smashed_RAT.Engine
             }
             catch (Exception)
             {
-                return;
+                throw;
             }
         }
 
@@ -91,8 +90,8 @@ namespace Smashed_RAT.Engine
                 LoadTexture(fileKey);
                 try
                 {
-                    // As with fonts, a texture that failed to load comes back as null and is
-                    // retried on the next call.
+                    // As with fonts, a texture that failed to load has thrown in LoadTexture and
+                    // is retried on the next call.
                     return textures[fileKey];
                 }
                 catch (Exception)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Smashed_RAT.Engine;
 using Smashed_RAT.UI;
@@ -120,7 +121,7 @@ namespace Smashed_RAT.Tests
         }
 
         [Fact]
-        public void ResourceManagerKeepsEachLoadAndGivesNullForAMissingName()
+        public void ResourceManagerKeepsEachLoadAndThrowsTheLoadErrorForAMissingName()
         {
             Texture2D texture = ResourceManager.GetTexture("basicPixel");
             SpriteFont font = ResourceManager.GetFont("12");
@@ -129,8 +130,8 @@ namespace Smashed_RAT.Tests
             Assert.NotNull(font);
             Assert.Same(texture, ResourceManager.GetTexture("basicPixel"));
             Assert.Same(font, ResourceManager.GetFont("12"));
-            Assert.Null(ResourceManager.GetTexture("Missing"));
-            Assert.Null(ResourceManager.GetFont("Missing"));
+            Assert.Throws<ContentLoadException>(() => ResourceManager.GetTexture("Missing"));
+            Assert.Throws<ContentLoadException>(() => ResourceManager.GetFont("Missing"));
         }
 
         [Fact]

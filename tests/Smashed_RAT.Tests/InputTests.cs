@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
@@ -94,11 +96,12 @@ namespace Smashed_RAT.Tests
         }
 
         [Fact]
-        public void WheelDownZoomsInByTenAndWheelUpStopsAtATenth()
+        public void WheelDownZoomsInByATenthAndWheelUpStopsAtATenth()
         {
             PlayedGame game = new PlayedGame();
-            game.Play("click 5", "click 4", "click 4");
-            Assert.Equal(new[] { 1f, 11f, 1f, 0.1f }, game.Zooms);
+            game.Play("click 5", "click 4", "click 4", "click --repeat 12 --delay 100 4");
+            Assert.Equal(new[] { 1f, 1.1f, 1f, 0.9f }, game.Zooms.Take(4).Select(zoom => (float)Math.Round(zoom, 2)));
+            Assert.Equal(0.1f, game.Zooms[game.Zooms.Count - 1]);
         }
 
         [Fact]
