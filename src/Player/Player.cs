@@ -22,8 +22,7 @@ namespace Smashed_RAT.Player
 
         public void Draw(SpriteBatch spriteBatch)
         {
-            // The texture is fetched by name every frame. A null result from a failed load is
-            // passed straight to Draw.
+            // The texture is fetched by name every frame. A failed load throws from GetTexture.
             spriteBatch.Draw(Engine.ResourceManager.GetTexture("Player"), pos, Color.White);
         }
 

@@ -38,7 +38,7 @@ namespace Smashed_RAT.UI
         //Draws the rect
         public void Draw(SpriteBatch spriteBatch)
         {
-            // The texture is looked up again on every draw, and a failed load gives null.
+            // The texture is looked up again on every draw, and a failed load throws.
             spriteBatch.Draw(Engine.ResourceManager.GetTexture("basicPixel"), rect, color);
         }
     }
