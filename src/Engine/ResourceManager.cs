@@ -32,16 +32,9 @@ namespace Smashed_RAT.Engine
             if (fonts.ContainsKey(fileName))
                 return;
 
-            try
-            {
-                // SetContent must have run first. Fonts are looked up under a Fonts folder and
-                // cached by the bare name.
-                fonts.Add(fileName, content.Load<SpriteFont>("Fonts\\" + fileName));
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            // SetContent must have run first. Fonts are looked up under a Fonts folder and
+            // cached by the bare name.
+            fonts.Add(fileName, content.Load<SpriteFont>("Fonts\\" + fileName));
         }
 
         public static SpriteFont GetFont(string fileKey)
@@ -69,16 +62,9 @@ namespace Smashed_RAT.Engine
             if (textures.ContainsKey(fileName))
                 return;
 
-            try
-            {
-                // Textures are looked up under a Textures folder, and a repeat name is skipped by
-                // the check above.
-                textures.Add(fileName, content.Load<Texture2D>("Textures\\" + fileName));
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            // Textures are looked up under a Textures folder, and a repeat name is skipped by
+            // the check above.
+            textures.Add(fileName, content.Load<Texture2D>("Textures\\" + fileName));
         }
 
         public static Texture2D GetTexture(string fileKey)
