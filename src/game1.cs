@@ -57,18 +57,15 @@ namespace Smashed_RAT
             {
                 if (i <= 4)
                 {
-                    int j = i + 1;
-                    textures[i] = ResourceManager.GetTexture("Dirt_" + j);
+                    textures[i] = ResourceManager.GetTexture("Dirt_" + (i + 1));
                 }
                 else if (i == 5 || i == 6)
                 {
-                    int j = i - 4;
-                    textures[i] = ResourceManager.GetTexture("Mud_" + j);
+                    textures[i] = ResourceManager.GetTexture("Mud_" + (i - 4));
                 }
                 else if (i == 7 || i == 8)
                 {
-                    int j = i - 6;
-                    textures[i] = ResourceManager.GetTexture("Water_" + j);
+                    textures[i] = ResourceManager.GetTexture("Water_" + (i - 6));
                 }
     
             }
