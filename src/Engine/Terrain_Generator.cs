@@ -27,14 +27,14 @@ namespace Smashed_RAT.Engine
             {
                 // The start of each trail is chosen away from the last row and column. Value 7 is
                 // a water tile.
-                Vector2 newRoadBoi = new Vector2(r.Next(tileData.GetLength(0) -1), r.Next(tileData.GetLength(1) -1));
-                tileData[(int)newRoadBoi.X,(int)newRoadBoi.Y] = 7;
+                Vector2 roadStart = new Vector2(r.Next(tileData.GetLength(0) -1), r.Next(tileData.GetLength(1) -1));
+                tileData[(int)roadStart.X,(int)roadStart.Y] = 7;
 
-                Vector2 curTile = newRoadBoi;
+                Vector2 curTile = roadStart;
 
                 // Each walk subtracts 0 to 5 per step, so its length varies. A zero draw means an
                 // extra step, and the walk ends once the counter drops to zero or below.
-                for (int rOL = 100; rOL > 0; rOL -= r.Next(6))
+                for (int roadLengthLeft = 100; roadLengthLeft > 0; roadLengthLeft -= r.Next(6))
                 {
                     curTile += randSingleDirection();
                     // The walk can step off the grid. Out-of-range writes throw and are ignored,
