@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -44,15 +43,8 @@ namespace Smashed_RAT.Engine
             else
             {
                 LoadFont(fileKey);
-                try
-                {
-                    // LoadFont has thrown if the load failed, so the key is here.
-                    return fonts[fileKey];
-                }
-                catch (Exception)
-                {
-                    return null;
-                }
+                // LoadFont has thrown if the load failed, so the key is here.
+                return fonts[fileKey];
             }
         }
 
@@ -74,16 +66,9 @@ namespace Smashed_RAT.Engine
             else
             {
                 LoadTexture(fileKey);
-                try
-                {
-                    // As with fonts, a texture that failed to load has thrown in LoadTexture and
-                    // is retried on the next call.
-                    return textures[fileKey];
-                }
-                catch (Exception)
-                {
-                    return null;
-                }
+                // As with fonts, a texture that failed to load has thrown in LoadTexture and
+                // is retried on the next call.
+                return textures[fileKey];
             }
         }
     }
